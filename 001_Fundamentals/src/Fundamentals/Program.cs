@@ -11,7 +11,7 @@ namespace Fundamentals
     {
         static void Main(string[] args)
         {
-            String path = @"D:\vs 2010\images\";
+            String path = args.Length > 0 ? args[0] : @"D:\vs 2010\images\";
             string[] files = Directory.GetFiles(path, "*.jpg");
 
             Dictionary<int, Wallpaper> walls = new Dictionary<int, Wallpaper>();
