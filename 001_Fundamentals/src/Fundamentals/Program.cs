@@ -15,7 +15,7 @@ namespace Fundamentals
             string[] files = Directory.GetFiles(path, "*.jpg");
 
             Dictionary<int, Wallpaper> walls = new Dictionary<int, Wallpaper>();
-            Dictionary<int, Wallpaper> walls2 = new Dictionary<int, Wallpaper>();
+            Dictionary<int, Wallpaper> parallelWalls = new Dictionary<int, Wallpaper>();
             Stopwatch stopwatch = new Stopwatch();
             stopwatch.Start();
             for (int i = 0; i < files.Length; i++)
@@ -28,20 +28,20 @@ namespace Fundamentals
             stopwatch.Stop();
             Console.WriteLine("İşlem süresi {0}", stopwatch.ElapsedMilliseconds);
 
-            Stopwatch stopwatch2 = new Stopwatch();
-            stopwatch2.Start();
+            Stopwatch parallelStopwatch = new Stopwatch();
+            parallelStopwatch.Start();
             Parallel.For(0, files.Length, i =>
             {
                 Bitmap bmp = new Bitmap(Image.FromFile(files[i]),240,120);
                 bmp.MakeTransparent(Color.Bisque);
                 Wallpaper wp = new Wallpaper() { Name = Path.GetFileName(files[i]), Image = bmp };
-                lock (walls2)
+                lock (parallelWalls)
                 {
-                    walls2.Add(i, wp);
+                    parallelWalls.Add(i, wp);
                 }
             });
-            stopwatch2.Stop();
-            Console.WriteLine("İşlem süresi (Paralel) {0}", stopwatch2.ElapsedMilliseconds);
+            parallelStopwatch.Stop();
+            Console.WriteLine("İşlem süresi (Paralel) {0}", parallelStopwatch.ElapsedMilliseconds);
 
         }
     }
