@@ -17,11 +17,11 @@ namespace Trouble
         {
             var plane = new Plane();
             var tasks = new Task<int>[5];
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < tasks.Length; i++)
             {
-                tasks[i] = new Task<int>(os =>
+                tasks[i] = new Task<int>(state =>
                 {
-                    var j = (int) os;
+                    var j = (int) state;
                     for (int counter = 0; counter < 10000; counter++)
                         j = j + 10;
                     return j;
